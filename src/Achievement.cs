@@ -1,0 +1,5 @@
+public class Achievement
+{
+    public string identifier;
+    public float percentComplete;
+}

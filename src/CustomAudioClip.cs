@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CustomAudioClip
+{
+    public AudioClip clip;
+}
