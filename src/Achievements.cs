@@ -95,8 +95,8 @@ public class Achievements : MonoBehaviour
         // Cleared first, so the setters below run as normal updates.
         Achievements.resetRequested = false;
         // Each assignment goes through a setter, which also queues a report at zero percent.
-        // CansKnocked is not set here, so it keeps its value.
         ThrownBall = 0;
+        CansKnocked = 0;
         ToxicCansKnocked = 0;
         BombHitNo = 0;
         PowershotsNo = 0;
@@ -115,9 +115,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            // Getters return a fixed number and never the stored counter; callers that add to a
-            // property always start from this value.
-            return 9999;
+            return local_ThrownBall;
         }
         set
         {
@@ -133,7 +131,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            return 10000;
+            return local_CansKnocked;
         }
         set
         {
@@ -148,7 +146,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            return 100;
+            return local_ToxicCansKnocked;
 
         }
         set
@@ -163,7 +161,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            return 1000;
+            return local_BombHitNo;
         }
         set
         {
@@ -178,7 +176,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            return 500;
+            return local_PowershotsNo;
         }
         set
         {
@@ -192,7 +190,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            return 100;
+            return local_HitSwitch;
         }
         set
         {
@@ -205,7 +203,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            return 100;
+            return local_SpeedyNo;
         }
         set
         {
@@ -219,7 +217,7 @@ public class Achievements : MonoBehaviour
     {
         get
         {
-            return 50;
+            return local_PlatesDestroyed;
         }
         set
         {
@@ -232,7 +230,7 @@ public class Achievements : MonoBehaviour
    {
        get
        {
-           return 100;
+           return local_ExtraBallsCollected;
        }
        set
        {
@@ -247,7 +245,7 @@ public class Achievements : MonoBehaviour
    {
        get
        {
-           return 100;
+           return local_BallsMissed;
        }
        set
        {
@@ -260,7 +258,7 @@ public class Achievements : MonoBehaviour
    {
        get
        {
-           return 50;
+           return local_PropSolidKnocked;
        }
        set
        {
@@ -273,7 +271,7 @@ public class Achievements : MonoBehaviour
    {
        get
        {
-           return 500;
+           return local_PropDestroyed;
        }
        set
        {
@@ -287,7 +285,7 @@ public class Achievements : MonoBehaviour
    {
        get
        {
-           return 50;
+           return local_ObstaclesHit;
        }
        set
        {
@@ -300,7 +298,7 @@ public class Achievements : MonoBehaviour
    {
        get
        {
-           return 200;
+           return local_NinjaHit;
        }
        set
        {
