@@ -56,10 +56,11 @@ public class AudioManager : MonoBehaviour
             sfx.timer -= delta;
             if (sfx.timer <= 0)
             {
-                // Entries made from a clip have no source; they are removed when due without
-                // playing.
+                // Entries made from a clip have no source; their clip plays at the entry's position.
                 if (sfx.audio != null)
                     sfx.audio.Play();
+                else
+                    AudioSource.PlayClipAtPoint(sfx.clip.clip, sfx.position);
                 queueSfx.Remove(sfx);
             }
         }
@@ -68,18 +69,26 @@ public class AudioManager : MonoBehaviour
 
     public static void LoadSFX(AudioClip[] clips)
     {
+        LoadSFX(clips, false);
     }
 
     public static void LoadSFX(AudioClip[] clips, bool sound_3d)
     {
+        for (int i = 0; i < clips.Length; i++)
+            LoadSFX(ref clips[i], sound_3d);
     }
 
     public static void LoadSFX(ref AudioClip clip)
     {
+        LoadSFX(ref clip, false);
     }
 
     public static void LoadSFX(ref AudioClip clip, bool sound_3d)
     {
+        if (clips.ContainsKey(clip.name))
+            clip = clips[clip.name];
+        else
+            clips[clip.name] = clip;
     }
     
     /// <summary>
