@@ -31,7 +31,6 @@ class Program
         achievements.CansKnocked += 120;
         achievements.ThrownBall += 40;
         achievements.BombHitNo += 10;
-        achievements.reportAchievement("SECRET", 1, 5, true);
         achievements.SendMessage("OnApplicationPause", true);
         achievements.ForceSendAchievements();
         Achievements.RequestReset();
