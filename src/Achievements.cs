@@ -353,14 +353,14 @@ public class Achievements : MonoBehaviour
             WorldSettings world = GameSettings.instance.worldSettings[i];
             if (world != null)
             {
-                int num = 0;
+                int stars = 0;
                 foreach (LevelSettings level in world.levelSettings)
                 {
                     // Clamping keeps one level from counting more than three stars; 20 levels at 3
                     // stars give the 60 needed.
-                    num += Mathf.Clamp(level.stars, 0, 3);
+                    stars += Mathf.Clamp(level.stars, 0, 3);
                 }
-                if (num >= 3 * 20)
+                if (stars >= 3 * 20)
                 {
                     // Each world index i maps to identifier "FP" + (i + 1), so world 0 reports
                     // FP1.
