@@ -31,10 +31,6 @@ public class DelayedSFX
 
 public class AudioManager : MonoBehaviour
 {
-    public AudioManager()
-    {
-    }
-
     private static List<DelayedSFX> queueSfx;
     private static Dictionary<string, AudioClip> clips;
 
